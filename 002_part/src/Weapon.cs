@@ -1,23 +1,13 @@
 using UnityEngine;
 
-public class Weapon : MonoBehaviour
+public partial class Weapon : MonoBehaviour
 {
 	ParticleAnimator weaponParticleAnimator;
 	private Color[] modifiedColors;
 	private Color[] originalColors;
 	private AudioSource weaponAudio;
 
-	private static GameObject thePlayer;
-	private StatModifier[] buffs;
-
-	private StatController statController;
-
-	void Awake ()
-  {
-		thePlayer = GameObject.FindWithTag("Player");
-		// The weapon must sit under a parent, since audio is read from the parent's object.
-		weaponAudio = this.transform.parent.audio;
-  }
+	public StatModifier[] buffs;
 	
 	void OnEnable ()
   {
@@ -38,9 +28,5 @@ public class Weapon : MonoBehaviour
     }
     
     Debug.Log("Removing buffs for weapon: " + gameObject.name);
-  }
-
-  void OnTriggerEnter (Collider other)
-  {
   }
 }

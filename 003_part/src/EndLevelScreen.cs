@@ -43,7 +43,7 @@ public class EndLevelScreen : MonoBehaviour
 	{
 		coinLabel.text = Globals.levelGold.ToString(); 
 		killsLabel.text = Globals.levelKills.ToString();
-		timeLabel.text = Constants.TimeToString((GameObject.Find("_portal").GetComponent(typeof(NextLevel)) as NextLevel).finalCompletionTime);
+		timeLabel.text = TimeToString((GameObject.Find("_portal").GetComponent(typeof(NextLevel)) as NextLevel).finalCompletionTime);
 	}
 	
 	public virtual void ShowVictory(int levelStars)

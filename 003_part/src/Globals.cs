@@ -231,7 +231,7 @@ public class Globals : MonoBehaviour {
 	public void FreeGoldReceived(int gold) {
 		AddGold(gold);
 		Profile.SaveGold();
-		PopUpManager.GetInstance().Show(string.Empty, Constants.TAPJOY_RECEIVEDPOINTS + gold, PopUpManager.PopUpButtons.OK, null, null);
+		PopUpManager.GetInstance().Show(string.Empty, Constants.TAPJOY_RECEIVEDPOINTS + gold, PopUpManager.PopUpButtons.Ok, null, null);
 	}
 
 	public void InitIAP() {

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 [System.Serializable]
-public class Weapon : MonoBehaviour {
+public partial class Weapon : MonoBehaviour {
 	
 	public float[] preAttackTime = new float[3];
 	public float[] attackReach = new float[3];
@@ -17,7 +17,7 @@ public class Weapon : MonoBehaviour {
 	public PlayerController playerController;
 	
 	public StatController statController;
-	public GameObject[] enemiesHit = new GameObject[Constants.MAX_ENEMIES_ON_SCREEN];
+	public GameObject[] enemiesHit = new GameObject[Globals.MAX_ENEMIES_ON_SCREEN];
 	public GameObject enemyHitFX;
 	public Transform warriorCenter;
 	public ParticleSystem pSystem;
@@ -29,6 +29,8 @@ public class Weapon : MonoBehaviour {
 		playerController = (PlayerController)thePlayer.GetComponent(typeof (PlayerController));
 		
 		statController = (StatController) thePlayer.GetComponent(typeof (StatController));
+		// The weapon must sit under a parent, since audio is read from the parent's object.
+		weaponAudio = this.transform.parent.audio;
 		
 		enemyHitFX 		= GameObject.Find ("Enemies_HitEffect");
 		warriorCenter 	= GameObject.Find("SkillEffectTarget").transform;
@@ -91,14 +93,14 @@ public class Weapon : MonoBehaviour {
 		if (other.gameObject.tag == "Enemy") {
 			// Sentinel meaning no free slot; when the list is full the hit still lands but is not
 			// recorded.
-			int index = Constants.MAX_ENEMIES_ON_SCREEN;
-			for (int i =0 ; i < Constants.MAX_ENEMIES_ON_SCREEN ; i++){
+			int index = Globals.MAX_ENEMIES_ON_SCREEN;
+			for (int i =0 ; i < Globals.MAX_ENEMIES_ON_SCREEN ; i++){
 				// An enemy already in the list this swing is never struck twice.
 				if (enemiesHit[i] == other.gameObject) return;
-				if (index == Constants.MAX_ENEMIES_ON_SCREEN && (enemiesHit[i] == null))
+				if (index == Globals.MAX_ENEMIES_ON_SCREEN && (enemiesHit[i] == null))
 					index = i;
 			}
-			if (index < Constants.MAX_ENEMIES_ON_SCREEN)
+			if (index < Globals.MAX_ENEMIES_ON_SCREEN)
 				enemiesHit[index] = other.gameObject;
 			if (pSystem == null)
 				pSystem = (ParticleSystem) enemyHitFX.GetComponentInChildren(typeof (ParticleSystem));
@@ -116,7 +118,7 @@ public class Weapon : MonoBehaviour {
 	}
 
 	public virtual void ClearEnemiesHit() {
-		enemiesHit = new GameObject[(Constants.MAX_ENEMIES_ON_SCREEN)];
+		enemiesHit = new GameObject[(Globals.MAX_ENEMIES_ON_SCREEN)];
 	}
 	public virtual void Main() {}
 }

@@ -13,7 +13,7 @@ public class WeaponMP : Photon.MonoBehaviour {
 	public PlayerController playerController;
 	
 	public StatController statController;
-	public GameObject[] enemiesHit = new GameObject[Constants.MAX_ENEMIES_ON_SCREEN];
+	public GameObject[] enemiesHit = new GameObject[Globals.MAX_ENEMIES_ON_SCREEN];
 	public GameObject enemyHitFX;
 	public Transform warriorCenter;
 	public bool playerHit;
@@ -43,7 +43,7 @@ public class WeaponMP : Photon.MonoBehaviour {
 	}
 	
 	public virtual void ClearEnemiesHit() {
-		enemiesHit = new GameObject[(Constants.MAX_ENEMIES_ON_SCREEN)];
+		enemiesHit = new GameObject[(Globals.MAX_ENEMIES_ON_SCREEN)];
 	}
 	
 	/// <summary>

@@ -1,0 +1,8 @@
+public enum CONNECT_POINT
+{
+  NONE,
+  LEFT,
+  RIGHT,
+  UP,
+  DOWN,
+}

@@ -1,0 +1,4 @@
+public enum ENEMY_BEHAVIOUR_TYPE
+{
+  DEFAULT,
+}

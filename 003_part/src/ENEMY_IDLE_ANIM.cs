@@ -1,0 +1,4 @@
+public enum ENEMY_IDLE_ANIM
+{
+  DEFAULT,
+}

@@ -1,0 +1,7 @@
+public enum GAME_MODE
+{
+  DUNGEON,
+  SURVIVAL,
+  TOURNAMENT,
+  CASH_TOURNAMENT,
+}

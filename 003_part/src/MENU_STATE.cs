@@ -1,0 +1,9 @@
+public enum MENU_STATE
+{
+  MAIN,
+  LEVEL_SELECT,
+  CHAR_SELECT,
+  SETTINGS,
+  HELP,
+  ABOUT,
+}

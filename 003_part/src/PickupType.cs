@@ -1,0 +1,5 @@
+public enum PickupType
+{
+  Health,
+  Gold,
+}

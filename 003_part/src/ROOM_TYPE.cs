@@ -1,0 +1,4 @@
+public enum ROOM_TYPE
+{
+  NORMAL,
+}

@@ -1,0 +1,8 @@
+public enum STATE
+{
+  IDLE,
+  ATTACK,
+  DEFEND,
+  DYING,
+  DEAD,
+}

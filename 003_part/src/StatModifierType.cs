@@ -1,0 +1,5 @@
+public enum StatModifierType
+{
+  Flat,
+  FlatBase,
+}

@@ -1,0 +1,5 @@
+public enum StatType
+{
+  CurrentHealth,
+  WEAPON_DMG,
+}
