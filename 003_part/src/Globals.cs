@@ -219,7 +219,7 @@ public class Globals : MonoBehaviour {
 
 	public void CheckTapJoy() {
 		if (tapJoy == null)
-			return;
+			tapJoy = GameObject.Find("TapjoyAndroidManager").GetComponent(typeof(TapJoy)) as TapJoy;
 	}
 
 	public void FreeGold() {
@@ -304,6 +304,17 @@ public class Globals : MonoBehaviour {
 	}
 
 	public static void CheckAchievement() {
+		// Past the last achievement there is nothing more to unlock.
+		if(currentAchievement >= OPENFEINT_ACHIEVEMENTS.Length || score < currentAchievementScore) return;
+		OpenFeint.UnlockAchievement(OPENFEINT_ACHIEVEMENTS[currentAchievement]);
+		achievementUnlocked = true;
+		if(currentAchievement < OPENFEINT_ACHIEVEMENTS_MESSAGE.Length && OPENFEINT_ACHIEVEMENTS_MESSAGE[currentAchievement] != "") {
+			achievementMsg.SetActiveRecursively(true);
+			((UILabel)achievementMsg.GetComponentInChildren(typeof(UILabel))).text = OPENFEINT_ACHIEVEMENTS_MESSAGE[currentAchievement];
+		}
+		currentAchievement++;
+		PlayerPrefs.SetInt("Current Achievement", currentAchievement);
+		if(currentAchievement < OPENFEINT_ACHIEVEMENTS.Length) currentAchievementScore = OPENFEINT_ACHIEVEMENTS_KILLS[currentAchievement];
 	}
 
 	public void ShowOverlayTextReceiver(string text){

@@ -192,7 +192,7 @@ public class Menu : MonoBehaviour
 	
 	public virtual void UpdateInfo()
 	{
-
+		info.text = Globals.TXT_BALANCE + gold;
 	}
 	
 	/// <summary>
