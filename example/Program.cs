@@ -24,7 +24,7 @@ public static class Program
 	}
 
 	public static void Frames(int count) { Host.Step(count, Frame); }
-	public static void Wait(float seconds) { Frames((int)Math.Ceiling(seconds / Frame)); }
+	public static void Wait(float seconds) { Frames((int)Math.Ceiling(seconds / Frame - 0.001f)); }
 
 	/// <summary>A physics contact: the trigger's OnTriggerEnter with the other's collider.</summary>
 	public static void Touch(GameObject trigger, GameObject other)

@@ -8,11 +8,16 @@ public class enemy01 : MonoBehaviour {
 	public float preAttackTime;
 	public float health;
 	public EnemySpawnPoint spawnPoint;
+	public Transform playerWayPoint;
 
 	private EnemyConfig config;
 
 	public virtual void SetSpawnPoint (EnemySpawnPoint newSpawnPoint) {
 		spawnPoint = newSpawnPoint;
+	}
+
+	public virtual void PlayerWayPoint (Transform wayPoint) {
+		playerWayPoint = wayPoint;
 	}
 
 	public virtual void Init () {
