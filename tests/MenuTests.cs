@@ -129,7 +129,7 @@ public class MenuTests
 		menu.FreeGoldReceived(30);
 		Assert.Equal(100, PlayerPrefs.GetInt("gold"));
 		Assert.Equal("Your Balance: @ 100", menu.info.text);
-		Assert.Equal("Gold received: 30", Launch.Get<PopUpManager>("PopUp").message.text);
+		Assert.Equal("Gold received: 30", PopUpManager.GetInstance().message.text);
 		menu.OfferWall();
 		menu.MoreGames();
 		menu.Facebook();

@@ -32,3 +32,17 @@ public static class Launch
 		return GameObject.Find(name).GetComponent(typeof(T)) as T;
 	}
 }
+
+public static class Output
+{
+	/// <summary>What the action printed: the stand-ins print each plug-in call.</summary>
+	public static string Of(Action action)
+	{
+		System.IO.TextWriter console = Console.Out;
+		var printed = new System.IO.StringWriter();
+		Console.SetOut(printed);
+		try { action(); }
+		finally { Console.SetOut(console); }
+		return printed.ToString();
+	}
+}
