@@ -7,20 +7,25 @@ public class EquipmentTests
 {
 	static float Stat(StatType stat) { return Launch.Get<StatController>("warrior_opt").GetStatValue(stat); }
 
-	[Fact]
-	public void ItemBuffsAddTheirLevelsModifiersAndRemoveThemAgain()
+	[Theory]
+	[InlineData(false, Constants.GAME_MODE.DUNGEON, 20)]
+	[InlineData(true, Constants.GAME_MODE.DUNGEON, 0)]
+	[InlineData(true, Constants.GAME_MODE.ADVENTURE, 20)]
+	public void ItemBuffsAddTheirLevelsModifiersAndRemoveThemAgain(bool levelHasStarted, Constants.GAME_MODE mode, float baseRise)
 	{
 		Launch.Dungeon(firstGame: true);
+		Profile.levelHasStarted = levelHasStarted;
+		Constants.gameMode = mode;
 		ItemBuffs item = Scenes.Obj("Ring").AddComponent<ItemBuffs>();
 		item.buffsByLevel = new[] {
 			new StatModifierByLevel { stat = StatType.CurrentHealth, type = StatModifierType.Flat, amountByLevel = new float[] { 10, 20 } },
 			new StatModifierByLevel { stat = StatType.WEAPON_DMG, type = StatModifierType.Flat, amountByLevel = new float[] { 1, 2 } } };
 		item.SetItemLevel(1);
 		item.ActivateStatMods(item.currentLevel);
-		Assert.Equal(140, Stat(StatType.CurrentHealth));
+		Assert.Equal(120 + baseRise, Stat(StatType.CurrentHealth));
 		Assert.Equal(17, Stat(StatType.WEAPON_DMG));
 		item.DeactivateStatMods(1);
-		Assert.Equal(120, Stat(StatType.CurrentHealth));
+		Assert.Equal(100 + baseRise, Stat(StatType.CurrentHealth));
 		Assert.Equal(15, Stat(StatType.WEAPON_DMG));
 	}
 

@@ -12,6 +12,8 @@ public static class Launch
 		Host.Reset();
 		Scenes.Register();
 		Globals.gameMode = GAME_MODE.DUNGEON;
+		Constants.gameMode = Constants.GAME_MODE.DUNGEON;
+		Profile.levelHasStarted = false;
 		Globals.musicOn = Globals.sfxOn = true;
 		Globals.score = 0;
 		Profile.gold = Profile.gem = Profile.statPoints = 0;

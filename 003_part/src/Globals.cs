@@ -218,7 +218,7 @@ public class Globals : MonoBehaviour {
 	}
 
 	public void CheckTapJoy() {
-		if (tapJoy == null)
+		if (tapJoy == null && GameObject.Find("TapjoyAndroidManager") != null)
 			tapJoy = GameObject.Find("TapjoyAndroidManager").GetComponent(typeof(TapJoy)) as TapJoy;
 	}
 
