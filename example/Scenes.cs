@@ -119,6 +119,7 @@ public static class Scenes
 		globals.defeatAudio = Clip("defeat");
 		globals.maxTotalEnemies = 4;
 		globals.maxTotalEnemiesScreen = 3;
+		globals.lastEnemyIndexPerLevel = new int[Globals.LEVELS_TOTAL];
 
 		Warrior("warrior_opt");
 		Warrior("girl_warrior");
@@ -177,6 +178,7 @@ public static class Scenes
 		Button("btnPack2", store.goldSection, cam, "PurchasePack2");
 		Button("btnPack3", store.goldSection, cam, "PurchasePack3");
 		Button("btnFreeGold", store.goldSection, cam, "FreeGold");
+		globals.weaponsMenu = Obj("WeaponsMenu", ui, false);
 		globals.worldSelect = Obj("WorldSelect", ui);
 		globals.tournamentStore = Obj("TournamentStore", ui);
 		globals.statUpgrade = Obj("StatUpgrade", ui);
