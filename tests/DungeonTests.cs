@@ -61,6 +61,11 @@ public class DungeonTests
 		Assert.False(globals.store.activeSelf);
 		Assert.Equal(mainMenuButton, globals.pauseMenuMainMenuButton.activeSelf);
 		Assert.Equal(!mainMenuButton, globals.pauseMenuQuitButton.activeSelf);
+		EnemySpawnPoint room = GameObject.Find("Room1").GetComponentInChildren(typeof(EnemySpawnPoint)) as EnemySpawnPoint;
+		Assert.True(Globals.ActivateEnemy(Vector3.zero, Vector3.one, new System.Collections.Generic.List<int> { 1 }, room));
+		Globals.enemies[0].SendMessage("Hit", new DamageInfo(1000, DamageInfo.ATTACK_TYPE.DAMAGE));
+		Assert.Null(Globals.enemies[0]);
+		Assert.Equal(0, Globals.enemiesActive);
 	}
 
 	[Fact]
