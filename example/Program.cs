@@ -16,6 +16,7 @@ public static class Program
 		Console.WriteLine("=== First launch ===");
 		Host.Load(0);
 		Frames(3);
+		Die();
 		PlayLevel();
 		Console.WriteLine("=== Second launch ===");
 		Host.Load(0);
@@ -132,5 +133,20 @@ public static class Program
 		Console.WriteLine("Back key: settings shown " + menu.panelSettings.activeSelf + ", state " + menu.state);
 		Click("ButtonQuit");
 		Console.WriteLine("Quit asked: " + Host.QuitRequested);
+	}
+
+	/// <summary>The first room's enemies hit the player until health 0; the revive screen is declined.</summary>
+	public static void Die()
+	{
+		Touch(GameObject.Find("Room1").transform.Find("SpawnArea").gameObject, Globals.thePlayer);
+		while (ActiveEnemies().Length == 0) Wait(1);
+		while (Health() > 0) EnemyAttack(ActiveEnemies()[0]);
+		Console.WriteLine("Player died: revive screen shown " + Globals.m_instance.reviveScreen.activeSelf);
+		Click("btnDecline");
+		Frames(1);
+		EndLevelScreen end = Globals.m_instance.endLevel.GetComponent(typeof(EndLevelScreen)) as EndLevelScreen;
+		Console.WriteLine("End screen: " + end.title.text + ", kills " + end.killsLabel.text + ", music " + Globals.audioSource.clip.name);
+		Click("btnNext");
+		Wait(1);
 	}
 }

@@ -197,6 +197,8 @@ public static class Scenes
 		tutorial.label = Label("Text", tutorial.panel);
 		Button("btnOk", tutorial.panel, globals.tutorial, "Close");
 		globals.reviveScreen = Obj("ReviveScreen", ui, false);
+		globals.reviveScreen.AddComponent<ReviveScreen>();
+		Button("btnDecline", globals.reviveScreen, globals.reviveScreen, "Decline");
 		globals.endLevel = EndLevel(ui);
 
 		Room("Room1", new Vector3(0, 0, 0), 3, false);

@@ -151,7 +151,8 @@ public class LevelEndTests
 		Globals globals = Launch.Dungeon(firstGame: true);
 		Globals.PlayerDied();
 		Assert.True(globals.reviveScreen.activeSelf);
-		Globals.LostGame();
+		Program.Click("btnDecline");
+		Assert.False(globals.reviveScreen.activeSelf);
 		EndLevelScreen end = globals.endLevel.GetComponent(typeof(EndLevelScreen)) as EndLevelScreen;
 		Assert.True(Globals.lost);
 		Assert.Empty(globals.enemiesPool);
