@@ -22,6 +22,13 @@ public static class Program
 		Host.Load(0);
 		Frames(3);
 		ShowMenu();
+		PickLevel();
+		PlayLevel();
+		Console.WriteLine("Stars saved under level_01_world_000: " + PlayerPrefs.GetInt("level_01_world_000"));
+		Globals.m_instance.MainMenu();
+		Frames(1);
+		Click("ButtonQuit");
+		Console.WriteLine("Quit asked: " + Host.QuitRequested);
 	}
 
 	public static void Frames(int count) { Host.Step(count, Frame); }
@@ -89,7 +96,7 @@ public static class Program
 	{
 		Globals globals = Globals.m_instance;
 		Console.WriteLine("Dungeon: " + PlayerPrefs.GetString("lastloadedlevel") + ", mode " + Globals.gameMode + ", player " + Globals.thePlayer.name
-			+ ", enemy types " + globals.enemiesPool.Count + ", boss " + globals.bossPool.name + ", chests " + Globals.chests.Length);
+			+ ", enemy types " + string.Join(" ", globals.enemiesPool.Select(type => type[0][0].name)) + ", boss " + globals.bossPool.name + ", chests " + Globals.chests.Length);
 		Console.WriteLine("Store shown: " + globals.store.activeSelf + ", time scale " + Time.timeScale + ", tutorial shown: " + (GameObject.Find("Tutorial") != null));
 
 		FightInRoom("Room1");
@@ -131,8 +138,6 @@ public static class Program
 		Host.Press(KeyCode.Escape);
 		Frames(1);
 		Console.WriteLine("Back key: settings shown " + menu.panelSettings.activeSelf + ", state " + menu.state);
-		Click("ButtonQuit");
-		Console.WriteLine("Quit asked: " + Host.QuitRequested);
 	}
 
 	/// <summary>The first room's enemies hit the player until health 0; the revive screen is declined.</summary>
@@ -148,5 +153,20 @@ public static class Program
 		Console.WriteLine("End screen: " + end.title.text + ", kills " + end.killsLabel.text + ", music " + Globals.audioSource.clip.name);
 		Click("btnNext");
 		Wait(1);
+	}
+
+	/// <summary>Continue from the menu, then on the world select a locked level, the second level and the store's Next.</summary>
+	public static void PickLevel()
+	{
+		Click("4_Continue");
+		Wait(1);
+		Globals globals = Globals.m_instance;
+		Click("btnLevel2");
+		Console.WriteLine("Locked level pressed: world select shown " + globals.worldSelect.activeSelf + ", enemy types " + globals.enemiesPool.Count);
+		Click("btnLevel1");
+		NextLevel portal = GameObject.Find("_portal").GetComponent(typeof(NextLevel)) as NextLevel;
+		Console.WriteLine("Second level pressed: world select shown " + globals.worldSelect.activeSelf + ", store shown " + globals.store.activeSelf
+			+ ", time limit " + portal.levelCompletionTime + " s, kills to reach " + portal.enemiesToKill);
+		Click("btnNext");
 	}
 }

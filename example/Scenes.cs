@@ -180,6 +180,9 @@ public static class Scenes
 		Button("btnFreeGold", store.goldSection, cam, "FreeGold");
 		globals.weaponsMenu = Obj("WeaponsMenu", ui, false);
 		globals.worldSelect = Obj("WorldSelect", ui);
+		globals.worldSelect.AddComponent<WorldSelect>();
+		for (int n = 0; n < Constants.MAX_WORLDS * Constants.MAX_LEVELS; n++)
+			Button("btnLevel" + n, globals.worldSelect, globals.worldSelect, "SelectLevel").AddComponent<UIButtonState>().paramInt = n;
 		globals.tournamentStore = Obj("TournamentStore", ui);
 		globals.statUpgrade = Obj("StatUpgrade", ui);
 		Button("btnClose", globals.statUpgrade, globals.statUpgrade, "Close");

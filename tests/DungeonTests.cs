@@ -34,7 +34,7 @@ public class DungeonTests
 	}
 
 	[Fact]
-	public void LaterGameShowsWorldSelectWithTheLevelUnloaded()
+	public void LaterGameShowsWorldSelectWhereAnOpenLevelIsPreparedAgain()
 	{
 		Globals globals = Launch.Dungeon();
 		Assert.True(globals.worldSelect.activeSelf);
@@ -45,6 +45,24 @@ public class DungeonTests
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(9, PlayerPrefs.GetInt(Constants.TUTORIAL_KEY));
 		Assert.True(globals.pauseMenuMainMenuButton.activeSelf);
+		Program.Click("btnLevel4");
+		Assert.True(globals.worldSelect.activeSelf);
+		Assert.Empty(globals.enemiesPool);
+		PlayerPrefs.SetInt(Globals.LEVELS_PREF_NAME + 5, 1);
+		Program.Click("btnLevel5");
+		Assert.False(globals.worldSelect.activeSelf);
+		Assert.Equal("world 1 level 2", PlayerPrefs.GetString("lastloadedlevel"));
+		Assert.Equal(2, globals.enemiesPool.Count);
+		Assert.False(globals.bossPool.activeSelf);
+		Assert.True(Globals.chests[0]);
+		NextLevel portal = Launch.Get<NextLevel>("_portal");
+		Assert.Equal(180f, portal.levelCompletionTime);
+		Assert.Equal(3, portal.enemiesToKill);
+		Program.Click("btnNext");
+		Assert.Equal(1f, Time.timeScale);
+		globals.ShowWorldSelect();
+		Program.Click("btnLevel0");
+		Assert.Equal("world 0 level 0", PlayerPrefs.GetString("lastloadedlevel"));
 	}
 
 	[Theory]
