@@ -97,6 +97,9 @@ public class DungeonTests
 		Assert.Equal(0f, Time.timeScale);
 		Assert.False(Launch.Get<ItemSlots>("ItemSlots").slots.activeSelf);
 		globals.ActivateStore(true);
+		Assert.True(globals.store.activeSelf);
+		Assert.Equal(0f, Time.timeScale);
+		globals.ActivateStore(false);
 		Assert.False(globals.store.activeSelf);
 		Assert.Equal(1f, Time.timeScale);
 		globals.PauseGame();

@@ -206,15 +206,15 @@ public class Globals : MonoBehaviour {
 	public static TapJoy tapJoy = null;
 
 	/// <summary>
-	/// Showing the store resumes the game and hiding it pauses it.
+	/// Showing the store pauses the game and hiding it resumes it.
 	/// </summary>
 	public void ActivateStore(bool flag) {
 		store.SetActive(flag);
 
 		if (flag)
-			ResumeGame();
-		else
 			PauseGame();
+		else
+			ResumeGame();
 	}
 
 	public void CheckTapJoy() {
