@@ -87,7 +87,7 @@ public static class Scenes
 
 		// The level buttons stand in their panel from the start, so Menu.Start finds them.
 		menu.panelSelectLevel = Obj("Panel_selectLevel", ui);
-		for (int i = 0; i < Globals.LEVELS_TOTAL - 1; i++)
+		for (int i = 0; i < Globals.LEVELS_TOTAL; i++)
 		{
 			GameObject level = Button("0" + (i + 1) + "level", menu.panelSelectLevel, ui, "LoadLevel");
 			level.AddComponent<UIButtonState>().paramInt = i;

@@ -12,7 +12,7 @@ public class MenuTests
 	[Fact]
 	public void StartFillsLabelsLocksModesEnablesLevelsAndPostsOnce()
 	{
-		Menu menu = Open(4, () => PlayerPrefs.SetInt("Level1", 1));
+		Menu menu = Open(4, () => { PlayerPrefs.SetInt("Level1", 1); PlayerPrefs.SetInt("Level11", 1); });
 		Assert.Equal("Music On", menu.musicBtnTxt.text);
 		Assert.Equal("SFx On", menu.sfxBtnTxt.text);
 		Assert.Equal("Your Balance: @ 70", menu.info.text);
@@ -21,6 +21,7 @@ public class MenuTests
 		Assert.Equal("2 stars", menu.tournamentLockedLabel.text);
 		Assert.True(Launch.Get<UIButtonState>("02level").isEnabled);
 		Assert.False(Launch.Get<UIButtonState>("03level").isEnabled);
+		Assert.True(Launch.Get<UIButtonState>("012level").isEnabled);
 		Program.Wait(2.1f);
 		Assert.Equal(1, PlayerPrefs.GetInt("post_facebook"));
 		menu.OnApplicationQuit();

@@ -164,7 +164,7 @@ public class Menu : MonoBehaviour
 		levelsUnlocked = new bool[Globals.LEVELS_TOTAL];
 		// Button names follow the level number: index 0 finds "01level", and index 9 finds
 		// "010level".
-		for(int i = 0; i < Globals.LEVELS_TOTAL-1; i++)
+		for(int i = 0; i < Globals.LEVELS_TOTAL; i++)
 		{
 			levelsUnlocked[i] = (PlayerPrefs.GetInt( Globals.LEVELS_PREF_NAME + i.ToString(), 0) == 0 ? false : true);
 			if(levelsUnlocked[i])
