@@ -29,12 +29,13 @@ public class FPS : MonoBehaviour
 
 	public virtual void Update() 
 	{
+		timeleft -= Time.deltaTime;
+
 		// Only every fourth frame is sampled; each sample adds timeScale/deltaTime, e.g. 1/0.02 =
 		// 50, and the text shows the mean of the samples.
 		if(Time.frameCount%4 != 0)
 			return;
 
-		timeleft -= Time.deltaTime;
 		accum += Time.timeScale/Time.deltaTime;
 		++frames;
 
