@@ -18,10 +18,10 @@ public class EndLevelScreen : MonoBehaviour
 	public UISprite[] summaryGlows = new UISprite[2];
 
 	public GameObject starsGO;
-	public UISprite[] stars = new UISprite[3];
-	public UISprite[] starGlows = new UISprite[3]; 	
+	public UISprite[] stars = new UISprite[Constants.MAX_STARS];
+	public UISprite[] starGlows = new UISprite[Constants.MAX_STARS]; 	
 	public GameObject effectsCamera;
-	public ParticleSystem[] starEffects = new ParticleSystem[3];
+	public ParticleSystem[] starEffects = new ParticleSystem[Constants.MAX_STARS];
 	
 	GameObject globalsTarget;
 	Globals globals;
@@ -75,8 +75,6 @@ public class EndLevelScreen : MonoBehaviour
 
 		Globals.ChangeMusic(MUSIC_TYPE.VICTORY);
 
-		uint myScore = (uint) PlayerPrefs.GetInt("currentScore" );
-
 		// The free-coins button appears only in the free version.
 		if(!Constants.PAID_VERSION)
 		{
@@ -102,8 +100,6 @@ public class EndLevelScreen : MonoBehaviour
 		EasyAnalytics.Instance.sendEventWith(Constants.ANALYTICS_CAT_LEVEL, Constants.ANALYTICS_ACT_LEVEL_FAILED, PlayerPrefs.GetString("lastloadedlevel"), 0);
 		Globals.ChangeMusic(MUSIC_TYPE.DEFEAT);
 		PlayHavenPlugin.instance.Request(Constants.PLAYHAVEN_PROMO_LOSE);
-		
-		uint myScore = (uint) PlayerPrefs.GetInt("currentScore");
 
 		freeCoinsButton.SetActive(false);
 		freeCoinsButtonCollider.SetActive(false);
