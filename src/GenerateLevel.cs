@@ -22,15 +22,11 @@ public class GenerateLevel : MonoBehaviour {
  // x-coordinate
  Vector3 pos = firstroom.transform.position;
  pos.x = 0;
- firstroom.transform.position = pos;
  // y-coordinate
- Vector3 pos2 = firstroom.transform.position;
- pos2.y = 0;
- firstroom.transform.position = pos2;
+ pos.y = 0;
  // z-coordinate
- Vector3 pos3 = firstroom.transform.position;
- pos3.z = 0;
- firstroom.transform.position = pos3;
+ pos.z = 0;
+ firstroom.transform.position = pos;
  // Later pieces are prefixed with the countdown passed to them, which starts at 10, so the first
  // room's 100 sets it apart.
  firstroom.name = "100_" + firstroom.name;

@@ -389,10 +389,10 @@ public class Globals : MonoBehaviour {
 
 		LoadPlayerPrefs();
 		
-		float cameraPosition = camera.aspect;
+		float cameraAspect = camera.aspect;
 		// On narrow screens at or below the 3:4 ratio, the follow camera is moved 5 units farther
 		// back and 5 units higher.
-		if(cameraPosition <= Constants.ASPECT_RATIO_3_4){
+		if(cameraAspect <= Constants.ASPECT_RATIO_3_4){
 			((SmoothFollow)transform.GetComponent(typeof(SmoothFollow))).distance = ((SmoothFollow)transform.GetComponent(typeof(SmoothFollow))).distance + 5;
 			((SmoothFollow)transform.GetComponent(typeof(SmoothFollow))).height = ((SmoothFollow)transform.GetComponent(typeof(SmoothFollow))).height + 5;
 		}
@@ -517,9 +517,7 @@ public class Globals : MonoBehaviour {
 		// Without a preloaded boss, the exit room keeps its portal state and no spawn point is
 		// offered a boss.
 		if(bossPool == null) return;
-		EnemySpawnPoint spawnPoint;
-		foreach (EnemySpawnPoint spawnPoint_loopVariable in exitRoom.GetComponentsInChildren(typeof(EnemySpawnPoint))) {
-			spawnPoint = spawnPoint_loopVariable;
+		foreach (EnemySpawnPoint spawnPoint in exitRoom.GetComponentsInChildren(typeof(EnemySpawnPoint))) {
 			spawnPoint.bossAvailable = true;
 		}
 		exitRoom.BroadcastMessage("SetPortalClosed");
@@ -529,7 +527,7 @@ public class Globals : MonoBehaviour {
 		// An empty name clears bossPool, so SetBossAvailable and ActivateBoss do nothing for this
 		// level.
 		if(!bossName.Equals(string.Empty)) {
-			bossPool = Instantiate(Resources.Load("Prefabs/" + bossName, typeof(GameObject)) as GameObject) as GameObject;
+			bossPool = Instantiate(Resources.Load("Prefabs/" + bossName, typeof(GameObject))) as GameObject;
 			bossPool.SetActive(false);
 			((enemy01)bossPool.GetComponent(typeof(enemy01))).isBoss = true;
 		} else 	bossPool = null;
@@ -749,10 +747,6 @@ public class Globals : MonoBehaviour {
 	public static bool ActivateEnemy(Vector3 pos, Vector3 spawnSize, List<int> enemyType, EnemySpawnPoint enemySpawnPoint) {
 		if(GameObject.Find("MenuFlag") != null) return false;
 		
-		// Integer division after a float divide truncates toward zero, so level 1 gives rank 0,
-		// level 2 and 3 give rank 1, level 12 gives rank 6.
-		int rank = (int)(0 + level / 2f);
-
 		GameObject ogre = null;
 
 		if(enemyType.Count <= 0 ||paused) return false;
@@ -811,8 +805,7 @@ public class Globals : MonoBehaviour {
 	}
 
 	public static bool ActivateBoss(Vector3 pos, EnemySpawnPoint enemySpawnPoint) {
-		GameObject boss = null;
-		boss = m_instance.bossPool;
+		GameObject boss = m_instance.bossPool;
 		if(boss != null){
 			boss.transform.position = pos;
 			Vector3 bossPosition = boss.transform.position;

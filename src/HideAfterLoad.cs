@@ -13,10 +13,9 @@ public class HideAfterLoad : MonoBehaviour {
  /// </summary>
  public virtual IEnumerator Start () {
  yield return new WaitForSeconds(waitTime);
- float hideYpos = gameObject.transform.position.y-1000;
- Vector3 newgameObjectTransform_position = gameObject.transform.position;
- newgameObjectTransform_position.y = hideYpos;
- gameObject.transform.position = newgameObjectTransform_position;
+ Vector3 hiddenPosition = gameObject.transform.position;
+ hiddenPosition.y -= 1000;
+ gameObject.transform.position = hiddenPosition;
  gameObject.SetActiveRecursively( false );
  }
 }

@@ -57,8 +57,8 @@ public class WeaponMP : Photon.MonoBehaviour {
 		}
 		else {
 			// Readers must take the value in the same order the writer sent it.
-			bool bitbool = (bool) stream.ReceiveNext();
-			if (bitbool)
+			bool wasHit = (bool) stream.ReceiveNext();
+			if (wasHit)
 				Debug.LogError("(WeaponMP) Was Hit", gameObject);
 		}
 	}
